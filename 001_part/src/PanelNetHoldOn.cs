@@ -1,0 +1,7 @@
+using Framework;
+using Framework.UI;
+using UnityEngine;
+
+public class PanelNetHoldOn : UIPanel
+{
+}
