@@ -2,9 +2,9 @@ using System;
 using UnityEngine;
 namespace Framework.Config {
 	/// <summary>
-	/// Marks a config class; path is read by code not shown here.
+	/// Marks a config class; GameManager loads every marked class from its path at start.
 	/// </summary>
-	public class ConfigAttribute: Attribute {
+	public class ConfigAttribute: System.Attribute {
 		public string path;
 
 		public ConfigAttribute() {

@@ -56,8 +56,8 @@ namespace Framework.Config {
 			var readFlagIndexList = ReadFlag (readFlagList);
 			var lineContentList = new List<string>(column);
 			for (var i = CONTENT_ROW; i < lineCount; ++i) {
-				// ParseLine appends to the list, so it is cleared after every row, including here
-				// before the empty check on the next pass.
+				// ParseLine appends to the list, so it is cleared before every row.
+				lineContentList.Clear ();
 				CSVReader.ParseLine (lines [i], lineContentList);
 				// A row whose cells are all empty is skipped without an error.
 				if (IsEmptyLine (lineContentList)) {
@@ -89,7 +89,6 @@ namespace Framework.Config {
 						parseIdError = !string.IsNullOrEmpty (result.error);
 					}
 				}
-				lineContentList.Clear ();
 				// A row whose id failed to parse is dropped; no later row is affected.
 				if (parseIdError) {
 					continue;
