@@ -28,6 +28,7 @@ public class PanelMinerSlotBuy : UIPanel
 
     private void OnBtnConfirmClick()
     {
+        ModelMiner.inst.C2SBuySlot();
     }
 
     public override void OnOpen(params object[] param)
