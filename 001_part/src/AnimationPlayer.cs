@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Animator))]
+public class AnimationPlayer : MonoBehaviour
+{
+    public void Play(string name)
+    {
+        GetComponent<Animator>().Play(name);
+    }
+}

@@ -1,0 +1,7 @@
+public class CoinAnim : AnimationPlayer
+{
+    public void Play()
+    {
+        Play("coin");
+    }
+}

@@ -1,0 +1,5 @@
+using Framework.UI;
+
+public class PanelChangeName : UIPanel
+{
+}

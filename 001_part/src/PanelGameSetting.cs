@@ -1,0 +1,9 @@
+using Framework.UI;
+
+public class PanelGameSetting : UIPanel
+{
+    public enum SettingType
+    {
+        Main,
+    }
+}
