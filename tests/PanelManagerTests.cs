@@ -24,16 +24,15 @@ public class PanelManagerTests
         panels.OpenPanel<PanelTask>();
         panels.OpenPanel<PanelMail>();
         ModelMessage.inst.ShowTopMessage("hi");
-        // Counts left by earlier tests may shift a layer's base, but not its band or step.
         var first = Order<PanelTask>();
-        Assert.Equal(1, first / 1000);
+        Assert.Equal(1000, first);
         Assert.Equal(first + 10, Order<PanelMail>());
         Assert.Equal(3, Order<PanelMessage>() / 1000);
 
         var task = panels.GetPanel<PanelTask>();
         panels.OpenPanel<PanelTask>();
         Assert.Same(task, panels.GetPanel<PanelTask>());
-        Assert.Equal(first + 20, Order<PanelTask>());
+        Assert.Equal(first, Order<PanelTask>());
 
         Assert.Null(panels.GetPanelNeedLoadPath<PanelTask>());
         panels.ClosePanel<PanelTask>();
@@ -44,6 +43,10 @@ public class PanelManagerTests
         panels.CloseAll();
         Assert.False(panels.IsOpen<PanelMail>());
         Assert.False(panels.IsOpen<PanelMessage>());
+        // The reopened panel was counted once, so the emptied layer starts at its base again.
+        panels.OpenPanel<PanelTask>();
+        Assert.Equal(first, Order<PanelTask>());
+        panels.CloseAll();
     }
 
     [Fact]

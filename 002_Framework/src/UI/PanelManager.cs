@@ -62,11 +62,12 @@ namespace Framework.UI {
             // Popup panel gets 2*1000 + 2*10 = 2020. A hundred panels on one layer would reach the
             // next band.
             var order = (int) panel.layer * 1000 + count * 10;
-            panel.SetOrder(order);
-            
-            // The count rises on every open, including reopening a cached panel, but falls only
-            // once when the panel is destroyed.
-            _layerCountDict[panel.layer] = ++count;
+            // A panel already open keeps its order and is counted once, as it falls once when
+            // the panel is destroyed.
+            if (!panel.isOpen) {
+                panel.SetOrder(order);
+                _layerCountDict[panel.layer] = ++count;
+            }
             
             panel.OnOpen(param);
             
@@ -129,8 +130,10 @@ namespace Framework.UI {
 
                 int count = 0;
                 _layerCountDict.TryGetValue(panel.layer, out count);
-                // A layer with no recorded count drops to -1 here.
-                _layerCountDict[panel.layer] = --count;
+                // Only a panel opened through OpenPanel was counted.
+                if (panel.isOpen) {
+                    _layerCountDict[panel.layer] = --count;
+                }
             }
         }
 
