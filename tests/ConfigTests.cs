@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using Framework.Config;
 using Xunit;
@@ -42,6 +43,8 @@ public class ConfigTests
     [Fact]
     public void LoaderReadsClientColumnsAndSkipsBadRows()
     {
+        // A locale with a decimal comma still reads the sheet's dot decimals.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         var items = Load(HEADER + "client,client,server,client,client,client\n"
             + "1,a,x,1|2,1.5|2,p|q\n"
             + "bad,b,,,,\n"

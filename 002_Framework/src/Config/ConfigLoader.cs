@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 
@@ -155,7 +156,7 @@ namespace Framework.Config {
 				if (string.IsNullOrEmpty (content)) {
 					// Overwritten by fResult below, so an empty float is still 0f.
 					result.value = 0;
-				} else if (!float.TryParse (content, out fResult)) {
+				} else if (!float.TryParse (content, NumberStyles.Float, CultureInfo.InvariantCulture, out fResult)) {
 					result.error = "parse float error " + content;
 				}
 				result.value = fResult;
