@@ -24,7 +24,7 @@ public class LoginTests
         Player.Run("click PanelLogin/btnBegin");
         var main = PanelManager.inst.GetPanel<PanelMain>();
         Assert.Equal("alice", main.textName.text);
-        Assert.Equal("80", main.textGold.text);
+        Assert.Equal("0", main.textGold.text);
         Assert.Equal("alice", LocalData.Account);
     }
 

@@ -16,10 +16,11 @@ public class MainTests
         var main = Host.Begin("dave");
         Assert.Equal("200", main.textReceiveGold.text);
         Assert.True(main.goldRedPoint.activeSelf);
+        Assert.Equal("0", main.textGold.text);
 
         Player.Run("click PanelMain/btnGold");
         Assert.Equal("coin", main.goldAnim.GetComponent<Animator>().state);
-        Assert.Equal("280", main.textGold.text);
+        Assert.Equal("200", main.textGold.text);
         Assert.Equal("0", main.textReceiveGold.text);
         Assert.False(main.goldRedPoint.activeSelf);
     }
