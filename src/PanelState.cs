@@ -4,7 +4,7 @@ using Framework.UI;
 
 /// <summary>
 /// A state that shows one screen: entering closes every panel and opens its panel with fixed
-/// params. A state whose screen is not in this part has no panel.
+/// params. A state without a panel type only closes the panels.
 /// </summary>
 public class PanelState : IFSMState
 {
