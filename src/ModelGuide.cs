@@ -3,7 +3,7 @@ using Framework;
 
 public class ModelGuide : SingletonTemplate<ModelGuide>
 {
-    private const int FINISHED_GUIDE_ID = 99999;
+    public const int FINISHED_GUIDE_ID = 99999;
 
     public GuideData data;
     public event Action onGuideFinished;

@@ -139,7 +139,7 @@ public class PanelMain : UIPanel
 
     private void CheckOpenChangeName()
     {
-        if (ModelGuide.inst.data.CurGuideId == 99999 && ModelLogin.inst.account == ModelPlayer.inst.info.Name)
+        if (ModelGuide.inst.data.CurGuideId == ModelGuide.FINISHED_GUIDE_ID && ModelLogin.inst.account == ModelPlayer.inst.info.Name)
         {
             // 打开改名
             PanelManager.inst.OpenPanel<PanelChangeName>();
